@@ -1,5 +1,56 @@
 namespace Com.Alrarex.Relinker.Elf
 {
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.alrarex.relinker.elf']/class[@name='Elf.Header']"
+	[global::Android.Runtime.Register ("com/alrarex/relinker/elf/Elf$Header", DoNotGenerateAcw = true)]
+	public class ElfHeader : global::Java.Lang.Object
+	{
+
+		internal static new global::System.IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get {
+				return _members;
+			}
+		}
+
+		protected override global::System.IntPtr ThresholdClass {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		protected override global::System.Type ThresholdType {
+			get {
+				return _members.ManagedPeerType;
+			}
+		}
+
+		protected ElfHeader (global::System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
+		static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/alrarex/relinker/elf/Elf$Header", typeof (ElfHeader));
+		[global::Android.Runtime.Register (".ctor", "(Lcom/alrarex/relinker/elf/ElfParser;)V", "")]
+		public unsafe ElfHeader (global::Com.Alrarex.Relinker.Elf.ElfParser parser) : base (global::System.IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
+		{
+			if (Handle != global::System.IntPtr.Zero)
+				return;
+
+			global::Java.Interop.JniArgumentValue* __args = stackalloc global::Java.Interop.JniArgumentValue [1];
+			__args [0] = new global::Java.Interop.JniArgumentValue ((parser == null) ? global::System.IntPtr.Zero : parser.Handle);
+			var __peerConstructor = _members.InstanceMethods.StartCreateInstance ("(Lcom/alrarex/relinker/elf/ElfParser;)V", GetType (), __args);
+
+			SetHandle (__peerConstructor.Handle, global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
+
+			_members.InstanceMethods.FinishCreateInstance ("(Lcom/alrarex/relinker/elf/ElfParser;)V", this, __args);
+			global::System.GC.KeepAlive (parser);
+		}
+	}
+
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.alrarex.relinker.elf']/class[@name='Elf.ProgramHeader']"
 	[global::Android.Runtime.Register("com/alrarex/relinker/elf/Elf$ProgramHeader", DoNotGenerateAcw = true)]
 	public abstract class ElfProgramHeader : global::Java.Lang.Object
@@ -182,6 +233,62 @@ namespace Com.Alrarex.Relinker.Elf
 			}
 			set {
 				_members.InstanceFields.SetValue ("info.J", this, value);
+			}
+		}
+	}
+
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.alrarex.relinker.elf']/class[@name='ElfParser']"
+	[global::Android.Runtime.Register ("com/alrarex/relinker/elf/ElfParser", DoNotGenerateAcw = true)]
+	public class ElfParser : global::Java.Lang.Object
+	{
+
+		internal static new global::System.IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get {
+				return _members;
+			}
+		}
+
+		protected override global::System.IntPtr ThresholdClass {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		protected override global::System.Type ThresholdType {
+			get {
+				return _members.ManagedPeerType;
+			}
+		}
+
+		protected ElfParser (global::System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
+		static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/alrarex/relinker/elf/ElfParser", typeof (ElfParser));
+		[global::Android.Runtime.Register (".ctor", "(Ljava/lang/String;)V", "")]
+		public unsafe ElfParser (string path) : base (global::System.IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
+		{
+			if (Handle != global::System.IntPtr.Zero)
+				return;
+
+			// The Java string is a local reference of this call only, released once the constructor has run.
+			global::System.IntPtr native_path = global::Android.Runtime.JNIEnv.NewString (path);
+			try {
+				global::Java.Interop.JniArgumentValue* __args = stackalloc global::Java.Interop.JniArgumentValue [1];
+				__args [0] = new global::Java.Interop.JniArgumentValue (native_path);
+				var __peerConstructor = _members.InstanceMethods.StartCreateInstance ("(Ljava/lang/String;)V", GetType (), __args);
+
+				SetHandle (__peerConstructor.Handle, global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
+
+				_members.InstanceMethods.FinishCreateInstance ("(Ljava/lang/String;)V", this, __args);
+			} finally {
+				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_path);
 			}
 		}
 	}
