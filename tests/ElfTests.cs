@@ -71,6 +71,7 @@ public class ElfTests
 		var path = Path.GetTempFileName ();
 		File.WriteAllText (path, "not an ELF file");
 		var thrown = Assert.Throws<Java.Lang.Throwable> (() => new ElfParser (path));
+		File.Delete (path);
 		Assert.Contains (path, thrown.Message);
 	}
 }
